@@ -70,7 +70,9 @@ for (int n = 0; n < 6000 && !Engine.quit; n++) {
 
 	if (dialogue != null && dialogue.text != line) System.Console.WriteLine("dialogue: " + (line = dialogue.text));
 	if (music.isPlaying && music.clip != clip) System.Console.WriteLine("music: " + (clip = music.clip).name);
-	if (crosshair != null && crosshair.color.Equals(Color.red) != red && (red = !red)) System.Console.WriteLine("crosshair turns red");
+	bool nowRed = crosshair != null && crosshair.color.Equals(Color.red);
+	if (nowRed && !red) System.Console.WriteLine("crosshair turns red");
+	red = nowRed;
 	if (GlobalState.triggered > found) System.Console.WriteLine("warp zones found: " + GlobalState.triggered);
 	found = GlobalState.triggered;
 }
