@@ -12,11 +12,10 @@ public class ClockScript : MonoBehaviour {
 	}
 
 	void LateUpdate () {
-		float ftime = time;
 		// One unit of time is one hour: the hour hand turns once per 12, e.g. 3.0 gives 90
 		// degrees.
-		float h = ftime / 12.0f;
-		float m = (ftime % 1.0f);
+		float h = time / 12.0f;
+		float m = (time % 1.0f);
 		minutehand.transform.localEulerAngles = new Vector3(0.0f, m*360.0f,0.0f);
 		hourhand.transform.localEulerAngles = new Vector3(0.0f, h*360.0f,0.0f);
 
